@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Triger1 : ClassTriger1
+{
+    
+}
