@@ -96,6 +96,7 @@ public class KatanaAttack : MonoBehaviour
     {
         yield return new WaitForSeconds(0.25f);
         playerAudio.PlayOneShot("Katana");
+        Instantiate(SpleshPrefab, SpleshPoint.position, SpleshPoint.rotation);
         Collider2D[] hitEnemies = Physics2D.OverlapCircleAll(SpleshPoint.position, attacRange, enemyMask);
         Collider2D[] hitObject = Physics2D.OverlapCircleAll(SpleshPoint.position, attacRange, objectMask);
 

@@ -142,7 +142,7 @@ public class Menu : MonoBehaviour
         Shooting.AllAmmo = Shooting.StartAllAmmo;
 		ClassTriger2.CheckEnemy = 0;
         ClassTriger2.check = false;
-		if(Convert.ToInt32(selectedlevel.Substring(5, selectedlevel.Length-5)) + 1 == PlayerPrefs.GetInt("NumLevel")){
+		if(Convert.ToInt32(selectedlevel.Substring(5, selectedlevel.Length-5)) + 1 == PlayerPrefs.GetInt("Num_levelYA")){
 			cheakStartLevels = true;
 		} else {
 			cheakStartLevels = false;
