@@ -269,7 +269,7 @@ public static class Scenes
         swith.butnKatana = Obj("ButtonKatana", parent: mobile);
 
         // The first room: walls, lights, the friend, the guide, the PC and its note, pickups, a trap and a box.
-        foreach (int x in new[] { -20, 20 }) Box(Obj("Wall", x, 0, tag: "wals"), 2, 40);
+        foreach (int x in new[] { -20, 20 }) Box(Obj("Wall", x, 0, tag: "wals"), 4, 40);
         Obj("Light 2D", -10, 2);
         Obj("Light 2D", 10, 2);
         Obj("Light 2D", 0, 25);
