@@ -28,6 +28,7 @@ static class Play
     // Menu.CheckMobileUprav: 2 for the PC scheme, 1 for the mobile one.
     public static void Scene(int index, int scheme = 2, Action prefs = null)
     {
+        if (Out != null && Out.ToString().Contains("error in")) throw new Exception("ERRORS: " + Out);
         // The scene before runs its last frame as the new one is built.
         SceneManager.LoadScene(index);
         Host.Frame();
