@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class MenuTests
+public class MenuTests : GameTest
 {
     [Fact]
     public void J1_NewGameWithoutProgress()

@@ -28,7 +28,6 @@ static class Play
     // Menu.CheckMobileUprav: 2 for the PC scheme, 1 for the mobile one.
     public static void Scene(int index, int scheme = 2, Action prefs = null)
     {
-        if (Out != null && Out.ToString().Contains("error in")) throw new Exception("ERRORS: " + Out);
         // The scene before runs its last frame as the new one is built.
         SceneManager.LoadScene(index);
         Host.Frame();
@@ -78,4 +77,10 @@ static class Play
         for (int i = Out.ToString().IndexOf(text); i >= 0; i = Out.ToString().IndexOf(text, i + 1)) n++;
         return n;
     }
+}
+
+// On good input no script error is printed.
+public class GameTest : IDisposable
+{
+    public void Dispose() => Xunit.Assert.DoesNotContain("error in", Play.Out.ToString());
 }

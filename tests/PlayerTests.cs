@@ -2,7 +2,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-public class PlayerTests
+public class PlayerTests : GameTest
 {
     static Rigidbody2D Body => Play.Get<Rigidbody2D>("Player");
 

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class RoomTests
+public class RoomTests : GameTest
 {
     // From below the door, the player walks north through it into the room.
     static void EnterRoom()
