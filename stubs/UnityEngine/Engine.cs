@@ -65,7 +65,7 @@ namespace UnityEngine
             foreach (string line in File.ReadAllLines(path))
             {
                 string[] p = line.Split('\t');
-                if (p.Length == 3) prefs[p[0]] = p[1] == "int" ? int.Parse(p[2], CultureInfo.InvariantCulture) : float.Parse(p[2], CultureInfo.InvariantCulture);
+                if (p.Length == 3) prefs[p[0]] = p[1] == "int" ? (object)int.Parse(p[2], CultureInfo.InvariantCulture) : float.Parse(p[2], CultureInfo.InvariantCulture);
             }
         }
 
