@@ -50,7 +50,7 @@ public static class Program
             case "press": Host.Click(int.Parse(w[1])); break;
             case "drag": Drag(Find(w[1]).GetComponent<Joystick>(), new Vector2(Number(w[2]), Number(w[3]))); break;
             case "lift": Lift(Find(w[1]).GetComponent<Joystick>()); break;
-            case "type": Find(w[1]).GetComponent<TMP_InputField>().text = string.Join(" ", w, 2, w.Length - 2); break;
+            case "type": TypeInto(Find(w[1]).GetComponent<TMP_InputField>(), string.Join(" ", w, 2, w.Length - 2)); break;
             case "wait": Host.Wait(Number(w[1])); return;
             case "show": Show(w.Length > 1 ? Find(w[1]) : null); break;
             default: throw new ArgumentException("unknown command " + w[0] + ": click, key, axis, mouse, press, drag, lift, type, wait, show or quit");
@@ -73,27 +73,30 @@ public static class Program
     // then the method runs on the scene's active component of that class.
     static void Click(GameObject target, string method, string value)
     {
-        EventSystem.current.currentSelectedGameObject = target;
-        Toggle toggle = target.GetComponent<Toggle>();
-        if (toggle != null) toggle.isOn = !toggle.isOn;
-        Slider slider = target.GetComponent<Slider>();
-        if (slider != null && value != null) slider.value = Number(value);
-        if (method == null) return;
-        string[] part = method.Split('.');
-        Type type = typeof(Program).Assembly.GetType(part[0]) ?? throw new ArgumentException("no class " + part[0]);
-        foreach (MonoBehaviour script in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
-            if (type.IsInstanceOfType(script) && script.enabled)
-            {
-                Script(script, part[1], value == null ? null : new object[] { Number(value) });
-                return;
-            }
-        throw new ArgumentException("no active " + part[0]);
+        Action call = null;
+        if (method != null)
+        {
+            string[] part = method.Split('.');
+            Type type = typeof(Program).Assembly.GetType(part[0]) ?? throw new ArgumentException("no class " + part[0]);
+            MonoBehaviour script = Array.Find(UnityEngine.Object.FindObjectsOfType<MonoBehaviour>(), s => type.IsInstanceOfType(s) && s.enabled)
+                ?? throw new ArgumentException("no active " + part[0]);
+            call = Script(script, part[1], value == null ? null : new object[] { Number(value) });
+        }
+        Host.events += () =>
+        {
+            EventSystem.current.currentSelectedGameObject = target;
+            Toggle toggle = target.GetComponent<Toggle>();
+            if (toggle != null) toggle.isOn = !toggle.isOn;
+            Slider slider = target.GetComponent<Slider>();
+            if (slider != null && value != null) slider.value = Number(value);
+            call?.Invoke();
+        };
     }
 
-    static void Script(MonoBehaviour script, string method, object[] args)
+    static Action Script(MonoBehaviour script, string method, object[] args)
     {
         MethodInfo m = script.GetType().GetMethod(method) ?? throw new ArgumentException("no method " + method);
-        Host.Call(script, m, args);
+        return () => Host.Call(script, m, args);
     }
 
     // A finger goes down on the joystick's centre, then moves by the offset.
@@ -102,16 +105,18 @@ public static class Program
         if (!fingers.TryGetValue(stick, out Vector2 centre))
         {
             fingers[stick] = centre = stick.background.position;
-            Script(stick, "OnPointerDown", new object[] { new PointerEventData { position = centre } });
+            Host.events += Script(stick, "OnPointerDown", new object[] { new PointerEventData { position = centre } });
         }
-        Script(stick, "OnDrag", new object[] { new PointerEventData { position = centre + offset } });
+        Host.events += Script(stick, "OnDrag", new object[] { new PointerEventData { position = centre + offset } });
     }
 
     static void Lift(Joystick stick)
     {
         fingers.Remove(stick, out Vector2 centre);
-        Script(stick, "OnPointerUp", new object[] { new PointerEventData { position = centre } });
+        Host.events += Script(stick, "OnPointerUp", new object[] { new PointerEventData { position = centre } });
     }
+
+    static void TypeInto(TMP_InputField field, string text) => Host.events += () => field.text = text;
 
     static void Show(GameObject only)
     {

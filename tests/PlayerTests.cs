@@ -157,6 +157,16 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
+    public void J7_MobileAimJoystickTurnsTheGunAndFires()
+    {
+        Play.Scene(2, 1);
+        Play.Run("drag ShootJoystick 0 100", "wait 0.1");
+        Assert.Equal(270, Play.Find("Weapon").transform.eulerAngles.z, 1);
+        Assert.True(Play.Printed("sound shoot"));
+        Assert.True(Play.Get<Rigidbody2D>("Bullet").velocity.y > 40);
+    }
+
+    [Fact]
     public void J8_KatanaHitsEnemiesAndBoxesWithASplash()
     {
         Play.Scene(2);
@@ -227,7 +237,12 @@ public class PlayerTests : GameTest
     public void J21_FpsAndCameraSize()
     {
         Play.Scene(2);
-        Assert.Equal("FPS: 50", Play.Get<TextMeshProUGUI>("FpsText").text);
+        TextMeshProUGUI fps = Play.Get<TextMeshProUGUI>("FpsText");
+        Assert.Equal("FPS: 50", fps.text);
+        Play.Run("key Escape", "wait 0.1");
+        fps.text = "";
+        Play.Run("wait 0.1");
+        Assert.Equal("", fps.text);
         Assert.Equal(20, Camera.main.orthographicSize);
         Play.Scene(2, 1);
         Assert.Equal(15, Camera.main.orthographicSize);

@@ -5,13 +5,6 @@ using Xunit;
 
 public class RoomTests : GameTest
 {
-    // From below the door, the player walks north through it into the room.
-    static void EnterRoom()
-    {
-        Play.Teleport("Player", 0, 9);
-        Play.Run("axis Vertical 1", "wait 0.9", "axis Vertical 0");
-    }
-
     static void KillAll()
     {
         foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")) enemy.GetComponent<ClassEnemy>().Lives = 0;
@@ -84,8 +77,13 @@ public class RoomTests : GameTest
     {
         Play.Scene(2);
         BoxCollider2D door = Play.Get<BoxCollider2D>("Door");
-        EnterRoom();
+        Play.Teleport("Player", 0, 9);
+        Play.Run("axis Vertical 1", "wait 0.2", "axis Vertical 0");
         Assert.True(Play.Printed("sound dorsOpens"));
+        Assert.True(door.enabled);
+        Play.Run("wait 0.6");
+        Assert.False(door.enabled);
+        Play.Run("axis Vertical 1", "wait 0.7", "axis Vertical 0");
         Assert.True(door.enabled);
         Assert.True(Play.Get<PlayerController>("Player").checkFight);
         Assert.Equal(3, ClassTriger2.CheckEnemy);

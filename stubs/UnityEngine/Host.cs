@@ -28,6 +28,10 @@ namespace UnityEngine
         static Dictionary<long, (BoxCollider2D a, BoxCollider2D b)> contacts = new Dictionary<long, (BoxCollider2D, BoxCollider2D)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
+        // The UI's events of the next frame (clicks, drags, typing), dispatched as the event system does:
+        // after the physics step, before the scripts' Update.
+        internal static Action events;
+
         public static void Press(KeyCode key) => Input.keys[key] = 1;
         public static void Click(int button) => Input.buttons[button] = 1;
         public static void Axis(string name, float value) => Input.axes[name] = value;
@@ -54,6 +58,9 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Scripts())
                 if (!b.started && b.isActiveAndEnabled) { b.started = true; Send(b, "Start"); }
             if (Time.timeScale > 0) { Message("FixedUpdate"); Physics(); }
+            Action ui = events;
+            events = null;
+            ui?.Invoke();
             Message("Update");
             foreach (MonoBehaviour b in Scripts())
                 foreach (Routine r in b.routines.ToArray())
