@@ -14,6 +14,7 @@ public class Joystick : MonoBehaviour
     public RectTransform background;
 
     private RectTransform baseRect;
+    // The joysticks lie on a screen-space canvas, which has no camera.
     private Camera cam;
     private Vector2 input = Vector2.zero;
 
