@@ -73,8 +73,9 @@ static class Play
 
     public static int Count(string text)
     {
+        string printed = Out.ToString();
         int n = 0;
-        for (int i = Out.ToString().IndexOf(text); i >= 0; i = Out.ToString().IndexOf(text, i + 1)) n++;
+        for (int i = printed.IndexOf(text); i >= 0; i = printed.IndexOf(text, i + 1)) n++;
         return n;
     }
 }
