@@ -9,6 +9,7 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using Plugins.Audio.Core;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -44,15 +45,17 @@ public static class Program
         switch (w[0])
         {
             case "click": Click(Find(w[1]), w.Length > 2 ? w[2] : null, w.Length > 3 ? w[3] : null); break;
-            case "key": Host.Press(Enum.Parse<KeyCode>(w[1])); break;
+            case "key": Host.Press(Enum.Parse<KeyCode>(w[1])); Host.Frame(); break;
             case "axis": Host.Axis(string.Join(" ", w, 1, w.Length - 2), Number(w[^1])); break;
             case "mouse": Host.Mouse(new Vector2(Number(w[1]), Number(w[2]))); break;
-            case "press": Host.Click(int.Parse(w[1])); break;
-            case "drag": Drag(Find(w[1]).GetComponent<Joystick>(), new Vector2(Number(w[2]), Number(w[3]))); break;
+            case "press": Host.Click(int.Parse(w[1])); Host.Frame(); break;
+            case "drag":
+                Drag(Find(w[1]).GetComponent<Joystick>(), new Vector2(Number(w[2]), Number(w[3])), w.Length > 5 ? new Vector2(Number(w[4]), Number(w[5])) : null);
+                break;
             case "lift": Lift(Find(w[1]).GetComponent<Joystick>()); break;
             case "type": TypeInto(Find(w[1]).GetComponent<TMP_InputField>(), string.Join(" ", w, 2, w.Length - 2)); break;
             case "wait": Host.Wait(Number(w[1])); return;
-            case "show": Show(w.Length > 1 ? Find(w[1]) : null); break;
+            case "show": Host.Frame(); Show(w.Length > 1 ? Find(string.Join(" ", w, 1, w.Length - 1)) : null); return;
             default: throw new ArgumentException("unknown command " + w[0] + ": click, key, axis, mouse, press, drag, lift, type, wait, show or quit");
         }
         Host.Frame();
@@ -99,12 +102,12 @@ public static class Program
         return () => Host.Call(script, m, args);
     }
 
-    // A finger goes down on the joystick's centre, then moves by the offset.
-    static void Drag(Joystick stick, Vector2 offset)
+    // A finger goes down on the joystick's centre, or on the given point, then moves by the offset.
+    static void Drag(Joystick stick, Vector2 offset, Vector2? landing)
     {
         if (!fingers.TryGetValue(stick, out Vector2 centre))
         {
-            fingers[stick] = centre = stick.background.position;
+            fingers[stick] = centre = landing ?? stick.background.position;
             Host.events += Script(stick, "OnPointerDown", new object[] { new PointerEventData { position = centre } });
         }
         Host.events += Script(stick, "OnDrag", new object[] { new PointerEventData { position = centre + offset } });
@@ -140,6 +143,8 @@ public static class Program
                 case Toggle t: line.Append(t.isOn ? " on" : " off"); break;
                 case Slider t: line.Append(" " + t.value); break;
                 case Animator a: foreach (var v in a.values) line.Append(" " + v.Key + "=" + v.Value); break;
+                case SourceAudio a: line.Append(" volume " + a.Volume); break;
+                case Camera a: line.Append(" size " + a.orthographicSize); break;
             }
         Console.WriteLine(line);
         foreach (Transform child in go.transform.children)
