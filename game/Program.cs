@@ -63,14 +63,16 @@ public static class Program
 
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
-    // An object of the scene by name, an active one first.
-    static GameObject Find(string name)
+    // An object of the scene by name, an active one first; null when there is none.
+    internal static GameObject Named(string name)
     {
         GameObject found = null;
         foreach (GameObject go in Host.objects)
             if (go.name == name && (found is null || go.activeInHierarchy && !found.activeInHierarchy)) found = go;
-        return found ?? throw new ArgumentException("no object " + name);
+        return found;
     }
+
+    static GameObject Find(string name) => Named(name) ?? throw new ArgumentException("no object " + name);
 
     // As a button's click event does: the object is selected, a toggle flips, a slider takes the value,
     // then the method runs on the scene's active component of that class.

@@ -50,14 +50,7 @@ static class Play
         foreach (string c in commands) Program.Run(c);
     }
 
-    public static GameObject Find(string name)
-    {
-        foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
-            if (go.name == name) return go;
-        foreach (GameObject go in Host.objects)
-            if (go.name == name) return go;
-        return null;
-    }
+    public static GameObject Find(string name) => Program.Named(name);
 
     public static T Get<T>(string name) => Find(name).GetComponent<T>();
 
