@@ -376,7 +376,7 @@ public class PlayerController : MonoBehaviour
                 Heat3.SetActive(false);
                 break;
         }
-        if (Heat2.activeSelf == false)
+        if (Heat1.activeSelf == false)
         {
             ChangeCursor.CheckChangeOnPricel = false;
             Die();

@@ -61,6 +61,12 @@ public class PlayerTests : GameTest
         PlayerController.Lives = 2;
         Play.Teleport("Player", 6, -12);
         Play.Run("wait 0.1");
+        Assert.Equal(2, Play.Scene());
+        Assert.True(Play.Active("Heat1"));
+        Play.Teleport("Player", 0, 0);
+        Play.Run("wait 1.1");
+        Play.Teleport("Player", 6, -12);
+        Play.Run("wait 0.1");
         Assert.Equal(1, Play.Scene());
         Assert.Equal(2, PlayerController.Num_scene);
     }
