@@ -52,10 +52,10 @@ public class MoveCursor : MonoBehaviour
                 if(MainEnemy == null){
                     MainEnemy = Enemys[i];
                 } else if (Enemys.Length != 0) {
-                    float a = Math.Abs(Math.Abs(Enemys[i].transform.position.x) - (Math.Abs(gameObject.transform.position.x)));
-                    float a1 = Math.Abs(Math.Abs(Enemys[i].transform.position.y) - (Math.Abs(gameObject.transform.position.y)));
-                    float d = Math.Abs(Math.Abs(MainEnemy.transform.position.x) - (Math.Abs(gameObject.transform.position.x)));
-                    float d1 = Math.Abs(Math.Abs(MainEnemy.transform.position.y) - (Math.Abs(gameObject.transform.position.y)));
+                    float a = Math.Abs(Enemys[i].transform.position.x - gameObject.transform.position.x);
+                    float a1 = Math.Abs(Enemys[i].transform.position.y - gameObject.transform.position.y);
+                    float d = Math.Abs(MainEnemy.transform.position.x - gameObject.transform.position.x);
+                    float d1 = Math.Abs(MainEnemy.transform.position.y - gameObject.transform.position.y);
                     if (a + a1 < d + d1){
                         MainEnemy = Enemys[i];
                     }

@@ -237,6 +237,10 @@ public class PlayerTests : GameTest
         Assert.Equal(new Vector2(-8, 28), Play.At("MainCursor"));
         Assert.True(Play.Active("MainCursor"));
         Assert.Equal(270, Play.Find("Weapon").transform.eulerAngles.z, 1);
+        Play.Scene(2, 1);
+        Play.Teleport("Player", 3, 10);
+        Play.Run("wait 0.1");
+        Assert.NotEqual(-8, Play.At("MainCursor").x);
     }
 
     [Fact]
