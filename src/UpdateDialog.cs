@@ -50,9 +50,9 @@ public class UpdateDialog : MonoBehaviour
                 CheakPC();
             }
 
-            if (Players == true && Enemys == true && Pc == true && Cheak1 == true)
+            if (Players == true && Enemys == true && Pc == true)
             {
-                if (CheakPlayer == false && CheakEnemy == false && CheakPc == false)
+                if (Cheak1 == true && CheakPlayer == false && CheakEnemy == false && CheakPc == false)
                 {
                     Frends.cheakStartDialog = true;
                     Frends.ChangeIndex(StartIndex, EndIndex);
@@ -60,9 +60,9 @@ public class UpdateDialog : MonoBehaviour
                     SpawnPortals();
                 }
             }
-            else if (Players == true && Enemys == true && Cheak2 == true)
+            else if (Players == true && Enemys == true)
             {
-                if (CheakPlayer == false && CheakEnemy == false)
+                if (Cheak2 == true && CheakPlayer == false && CheakEnemy == false)
                 {
                     Frends.cheakStartDialog = true;
                     Frends.ChangeIndex(StartIndex, EndIndex);
@@ -70,9 +70,9 @@ public class UpdateDialog : MonoBehaviour
                     SpawnPortals();
                 }
             }
-            else if (Players == true && Pc == true && Cheak3 == true)
+            else if (Players == true && Pc == true)
             {
-                if (CheakPlayer == false && CheakPc == false)
+                if (Cheak3 == true && CheakPlayer == false && CheakPc == false)
                 {
                     Frends.cheakStartDialog = true;
                     Frends.ChangeIndex(StartIndex, EndIndex);
@@ -80,9 +80,9 @@ public class UpdateDialog : MonoBehaviour
                     SpawnPortals();
                 }
             }
-            else if (Enemys == true && Pc == true && Cheak4 == true)
+            else if (Enemys == true && Pc == true)
             {
-                if (CheakEnemy == false && CheakPc == false)
+                if (Cheak4 == true && CheakEnemy == false && CheakPc == false)
                 {
                     Frends.cheakStartDialog = true;
                     Frends.ChangeIndex(StartIndex, EndIndex);
@@ -90,9 +90,9 @@ public class UpdateDialog : MonoBehaviour
                     SpawnPortals();
                 }
             }
-            else if (Players == true && Cheak5 == true)
+            else if (Players == true)
             {
-                if (CheakPlayer == false)
+                if (Cheak5 == true && CheakPlayer == false)
                 {
                     Frends.cheakStartDialog = true;
                     Frends.ChangeIndex(StartIndex, EndIndex);
@@ -100,9 +100,9 @@ public class UpdateDialog : MonoBehaviour
                     SpawnPortals();
                 }
             }
-            else if (Enemys == true && Cheak6 == true)
+            else if (Enemys == true)
             {
-                if (CheakEnemy == false)
+                if (Cheak6 == true && CheakEnemy == false)
                 {
                     Frends.cheakStartDialog = true;
                     Frends.ChangeIndex(StartIndex, EndIndex);
@@ -110,9 +110,9 @@ public class UpdateDialog : MonoBehaviour
                     SpawnPortals();
                 }
             }
-            else if (Pc == true && Cheak7 == true)
+            else if (Pc == true)
             {
-                if (CheakPc == false)
+                if (Cheak7 == true && CheakPc == false)
                 {
                     Frends.cheakStartDialog = true;
                     Frends.ChangeIndex(StartIndex, EndIndex);

@@ -188,6 +188,9 @@ public class RoomTests : GameTest
         Assert.True(Play.Active("PortalPoint"));
         Assert.Equal(2, Frends.StartDialogStatic);
         Assert.Equal(3, Frends.EndDialogStatic);
+        Play.Teleport("Player", -8, 0);
+        Play.Run("wait 0.1", "key E", "click DialogMenu DialogMenu.skipText", "click DialogMenu DialogMenu.skipText", "wait 1.1", "click DialogMenu DialogMenu.skipText");
+        Assert.False(Play.Active("DialogMenu"));
         Play.Teleport("Player", -10, -10);
         Play.Run("wait 0.1");
         Assert.Equal(3, Play.Scene());
