@@ -24,15 +24,15 @@ public class EnemyMiliesControl : ClassEnemy
         {
             if (CheckObject)
             {
-                if(directionCheckPlaceObject.x == -1 || directionCheckPlaceObject.x == 1 && directionCheckPlaceObject.y == 0)
+                if((directionCheckPlaceObject.x == -1 || directionCheckPlaceObject.x == 1) && directionCheckPlaceObject.y == 0)
                 {
-                    directionCheckPlaceObject.x = player.position.y;
-                    directionCheckPlaceObject.y = player.position.x;
+                    directionCheckPlaceObject.x = player.position.x;
+                    directionCheckPlaceObject.y = player.position.y;
                 }
-                if (directionCheckPlaceObject.y == -1 || directionCheckPlaceObject.y == 1 && directionCheckPlaceObject.x == 0)
+                if ((directionCheckPlaceObject.y == -1 || directionCheckPlaceObject.y == 1) && directionCheckPlaceObject.x == 0)
                 {
-                    directionCheckPlaceObject.x = player.position.y;
-                    directionCheckPlaceObject.y = player.position.x;
+                    directionCheckPlaceObject.x = player.position.x;
+                    directionCheckPlaceObject.y = player.position.y;
                 }
                 if (directionCheckPlaceObject.y == 1 && directionCheckPlaceObject.x == -1)
                 {

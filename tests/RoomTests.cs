@@ -46,6 +46,11 @@ public class RoomTests : GameTest
         Play.Teleport("EnemyStalker", 0, -3);
         Play.Run("wait 0.1");
         Assert.True(Play.At("EnemyStalker").y < -3);
+        Play.Teleport("Player", -8.5f, -10);
+        Play.Teleport("EnemyStalker", -8.5f, 6);
+        Play.Run("wait 0.2");
+        Assert.Equal(-8.5f, Play.At("EnemyStalker").x, 2);
+        Assert.True(Play.At("EnemyStalker").y < 6);
     }
 
     [Fact]
