@@ -28,9 +28,7 @@ public class EnemyCarMili : ClassEnemy
         if(TimeBtwRun <= 0 && agr == true){
             if(test == false)transform.position = Vector2.MoveTowards(transform.position, player.position, speed * Time.deltaTime);
                 else {
-                    // Heads toward the player's position mirrored through the origin, not directly
-                    // away from the car.
-                    transform.position = Vector2.MoveTowards(transform.position, -player.position, speed * 2 * Time.deltaTime);
+                    transform.position = Vector2.MoveTowards(transform.position, player.position, -speed * 2 * Time.deltaTime);
                     if(s <= 0){
                         test = false;
                         s = 0.2f;

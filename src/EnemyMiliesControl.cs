@@ -53,7 +53,7 @@ public class EnemyMiliesControl : ClassEnemy
                 transform.position = Vector2.MoveTowards(transform.position, player.position, speed * Time.deltaTime);
             }
             else { 
-                transform.position = Vector2.MoveTowards(transform.position, -player.position, (speed + speed/2) * Time.deltaTime);
+                transform.position = Vector2.MoveTowards(transform.position, player.position, -(speed + speed/2) * Time.deltaTime);
                 if (s <= 0)
                 {
                     test = false;

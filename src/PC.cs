@@ -33,7 +33,7 @@ public class PC : MonoBehaviour
     public void RandomPassword()
     {
         for (int i = 0; i < 4; i++){
-            Password += Random.Range(0, 9);
+            Password += Random.Range(0, 10);
         }
     }
 }
