@@ -10,9 +10,9 @@ public class EnemyCarMili : ClassEnemy
     public float startTimeBtwRun = 1;
     private float TimeBtwRun;
 
-    private float s = 0.2f;
+    private float retreatTime = 0.2f;
 
-    private bool test = false;
+    private bool retreating = false;
     private void Start()
     {
         agr = true;
@@ -26,14 +26,14 @@ public class EnemyCarMili : ClassEnemy
         // TimeBtwRun starts at zero and is never reset here, so the countdown branch only runs
         // while agr is false.
         if(TimeBtwRun <= 0 && agr == true){
-            if(test == false)transform.position = Vector2.MoveTowards(transform.position, player.position, speed * Time.deltaTime);
+            if(retreating == false)transform.position = Vector2.MoveTowards(transform.position, player.position, speed * Time.deltaTime);
                 else {
                     transform.position = Vector2.MoveTowards(transform.position, player.position, -speed * 2 * Time.deltaTime);
-                    if(s <= 0){
-                        test = false;
-                        s = 0.2f;
+                    if(retreatTime <= 0){
+                        retreating = false;
+                        retreatTime = 0.2f;
                     } else {
-                        s -= Time.deltaTime;
+                        retreatTime -= Time.deltaTime;
                     }
                 }
         }
@@ -50,7 +50,7 @@ public class EnemyCarMili : ClassEnemy
 
     private void OnCollisionEnter2D(Collision2D collision){
         if(collision.gameObject.tag == "Player"){
-            test = true;
+            retreating = true;
         }
         if(collision.gameObject.tag == "Player" && PlayerController.Desh_attack == true){
             Lives-= 2;

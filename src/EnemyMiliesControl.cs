@@ -6,7 +6,7 @@ public class EnemyMiliesControl : ClassEnemy
 {
     public float startTimeBtwRun = 1.0f;
     private float TimeBtwRun;
-    private bool test = false;
+    private bool retreating = false;
     private bool CheckObject = false;
     Vector2 directionCheckObject;
     Vector2 directionCheckPlaceObject;
@@ -48,20 +48,20 @@ public class EnemyMiliesControl : ClassEnemy
                 directionCheckObject.y = directionCheckPlaceObject.y;
                 transform.position = Vector2.MoveTowards(transform.position, directionCheckObject, speed * Time.deltaTime);
             }
-            else if (!test)
+            else if (!retreating)
             {
                 transform.position = Vector2.MoveTowards(transform.position, player.position, speed * Time.deltaTime);
             }
             else { 
                 transform.position = Vector2.MoveTowards(transform.position, player.position, -(speed + speed/2) * Time.deltaTime);
-                if (s <= 0)
+                if (retreatTime <= 0)
                 {
-                    test = false;
-                    s = 1f;
+                    retreating = false;
+                    retreatTime = 1f;
                 }
                 else
                 {
-                    s -= Time.deltaTime;
+                    retreatTime -= Time.deltaTime;
                 }
             }
             TimeBtwRun = startTimeBtwRun;
@@ -72,18 +72,18 @@ public class EnemyMiliesControl : ClassEnemy
             TimeBtwRun -= Time.deltaTime;
         }
     }
-    float s = 1f;
+    float retreatTime = 1f;
     public override void OnCollisionEnter2D(Collision2D collision)
     {
         base.OnCollisionEnter2D(collision);
         if (collision.gameObject.tag == "Player")
         {
-            test = true;
+            retreating = true;
         }
         if (collision.gameObject.tag == "object")
         {
-            directionCheckPlaceObject.x = Convert.ToSingle(Math.Round(((double)(transform.position.x - collision.gameObject.transform.position.x))));
-            directionCheckPlaceObject.y = Convert.ToSingle(Math.Round(((double)(transform.position.y - collision.gameObject.transform.position.y))));
+            directionCheckPlaceObject.x = Convert.ToSingle(Math.Round(transform.position.x - collision.gameObject.transform.position.x));
+            directionCheckPlaceObject.y = Convert.ToSingle(Math.Round(transform.position.y - collision.gameObject.transform.position.y));
             if (directionCheckPlaceObject.y == -2)
             {
                 directionCheckPlaceObject.y = -1;

@@ -4,7 +4,7 @@ using YG;
 
 public class EnemyStalker : ClassEnemy
 {
-    private bool stoped = true;
+    private bool walking = true;
     public Transform ShootPos;
     public float stoppongDistance;
     public float retreatDistance;
@@ -38,7 +38,7 @@ public class EnemyStalker : ClassEnemy
 
         if (agr)
         {
-            anim.SetBool("Walk", stoped);
+            anim.SetBool("Walk", walking);
             if (CheckObject)
             {
                 if ((directionCheckPlaceObject.x == -1 || directionCheckPlaceObject.x == 1) && directionCheckPlaceObject.y == 0)
@@ -69,13 +69,13 @@ public class EnemyStalker : ClassEnemy
             {
                 if (Vector2.Distance(transform.position, player.position) > stoppongDistance)
                 {
-                    stoped = true;
+                    walking = true;
                     transform.position = Vector2.MoveTowards(transform.position, player.position, speed * Time.deltaTime);
                 }
                 else if (Vector2.Distance(transform.position, player.position) < stoppongDistance && Vector2.Distance(transform.position, player.position) > retreatDistance)
                 {
                     transform.position = transform.position;
-                    stoped = false;
+                    walking = false;
                 }
                 else if (Vector2.Distance(transform.position, player.position) < retreatDistance)
                 {
@@ -106,8 +106,8 @@ public class EnemyStalker : ClassEnemy
         base.OnCollisionEnter2D(collision);
         if (collision.gameObject.tag == "object")
         {
-            directionCheckPlaceObject.x = Convert.ToSingle(Math.Round(((double)(transform.position.x - collision.gameObject.transform.position.x))));
-            directionCheckPlaceObject.y = Convert.ToSingle(Math.Round(((double)(transform.position.y - collision.gameObject.transform.position.y))));
+            directionCheckPlaceObject.x = Convert.ToSingle(Math.Round(transform.position.x - collision.gameObject.transform.position.x));
+            directionCheckPlaceObject.y = Convert.ToSingle(Math.Round(transform.position.y - collision.gameObject.transform.position.y));
             if (directionCheckPlaceObject.y == -2)
             {
                 directionCheckPlaceObject.y = -1;

@@ -3,9 +3,9 @@ using YG;
 
 public class EnemySummoner : ClassEnemy
 {
-    private bool stoped = true;
+    private bool walking = true;
     public GameObject[] Enemy;
-    private GameObject СalledEnemy;
+    private GameObject CalledEnemy;
     public Transform SpawnPoint;
     public float timeSpawn;
     private float timer;
@@ -28,23 +28,23 @@ public class EnemySummoner : ClassEnemy
         
         if (agr)
         {
-            anim.SetBool("Walk", stoped);
+            anim.SetBool("Walk", walking);
             if (Vector2.Distance(transform.position, player.position) > stoppongDistance)
             {
                 transform.position = Vector2.MoveTowards(transform.position, player.position, 0 * speed * Time.deltaTime);
-                stoped = false;
+                walking = false;
             }
             else
             {
                 transform.position = Vector2.MoveTowards(transform.position, player.position, -speed * Time.deltaTime);
-                stoped = true;
+                walking = true;
             }
             timer -= Time.deltaTime;
             if (timer <= 0)
             {
                 timer = timeSpawn;
-                СalledEnemy = Instantiate(Enemy[Random.Range(0, Enemy.Length)], SpawnPoint.position, SpawnPoint.rotation);
-                СalledEnemy.transform.SetParent(gameObject.transform.parent, true);
+                CalledEnemy = Instantiate(Enemy[Random.Range(0, Enemy.Length)], SpawnPoint.position, SpawnPoint.rotation);
+                CalledEnemy.transform.SetParent(gameObject.transform.parent, true);
             }
         }
     }
