@@ -30,17 +30,17 @@ public class PlayerController : MonoBehaviour
     Animator animDoor;
     public bool checkFight = true;
     public GameObject[] doors;
-    GameObject test1;
+    GameObject openedDoor;
     public static int testIntAnim = 0; 
     public GameObject Heat1;
     public GameObject Heat2;
     public GameObject Heat3;
     public Plugins.Audio.Core.SourceAudio _source;
-    float TimeCheck;
+    float TimeWalkSound;
     Vector2 direction;
     public float speed = 10f;
     public int ColAddLives = 1;
-    float StartTimeCheck = 0.4f;
+    float StartTimeWalkSound = 0.4f;
     public Animator anim;
     public static int Lives = 3;
     public static bool checkstandingbool = false;
@@ -49,7 +49,7 @@ public class PlayerController : MonoBehaviour
     public bool DeshDamageTrue = false;
     public GameObject portal;
     public Transform portalPoint;
-    float timePortal;
+    float timeDesh;
     public int Desh = 300000;
     public float startTimePortal = 1f;
     public static int Num_scene = 2;
@@ -122,11 +122,11 @@ public class PlayerController : MonoBehaviour
         {
             if (collision.gameObject.tag == "Triger")
             {
-                if (test1.GetComponent<BoxCollider2D>().enabled == false)
+                if (openedDoor.GetComponent<BoxCollider2D>().enabled == false)
                 {
                     if (Shooting.CheckShootForDors == true)
                     {
-                        DorsCheckPoint = test1.transform.parent.transform.Find("triger2").GetChild(0).gameObject;
+                        DorsCheckPoint = openedDoor.transform.parent.transform.Find("triger2").GetChild(0).gameObject;
                         rb.position = DorsCheckPoint.transform.position;
 
                         CheckTeleportDors = false;
@@ -154,7 +154,7 @@ public class PlayerController : MonoBehaviour
         }
         if (collision.gameObject.tag == "BoxBullet")
         {
-            if (Shooting.AllAmmo != 21)
+            if (Shooting.AllAmmo != Shooting.StartAllAmmo)
             {
                 _source.PlayOneShot("takeBufs");
                 Shooting.AllAmmo += 14;
@@ -205,7 +205,7 @@ public class PlayerController : MonoBehaviour
         {
             if (ClassTriger1.IHaveNoEnemy == false)
             {
-                if (test1.GetComponent<BoxCollider2D>().isActiveAndEnabled == false && CheckTrigersSongs == true && checkFight == true)
+                if (openedDoor.GetComponent<BoxCollider2D>().isActiveAndEnabled == false && CheckTrigersSongs == true && checkFight == true)
                 {
                     _source.PlayOneShot("dorsCloses");
                     StartCoroutine(OpensBoxColDoorRedCollor());
@@ -218,7 +218,7 @@ public class PlayerController : MonoBehaviour
                 doors = GameObject.FindGameObjectsWithTag("Door");
                 for(int i = 0;i < doors.Length; i++)
                 {
-                    if (doors[i] != test1)
+                    if (doors[i] != openedDoor)
                     {
                         doors[i].GetComponentInChildren<Animator>().SetInteger("DoorCheakAnim", 4);
                         if (doors[i].GetComponent<BoxCollider2D>().enabled == true)
@@ -235,8 +235,8 @@ public class PlayerController : MonoBehaviour
     IEnumerator OpensBoxColDoorRedCollor()
     {
         yield return new WaitForSeconds(0.6f);
-        test1.transform.parent.transform.Find("LightGreen").gameObject.SetActive(false);
-        test1.transform.parent.transform.Find("LightRed").gameObject.SetActive(true);
+        openedDoor.transform.parent.transform.Find("LightGreen").gameObject.SetActive(false);
+        openedDoor.transform.parent.transform.Find("LightRed").gameObject.SetActive(true);
     }
     
 
@@ -257,17 +257,17 @@ public class PlayerController : MonoBehaviour
             if (ClassTriger2.CheckEnemy == 0 && checkFight == false)
             {
                 _source.PlayOneShot("dorsOpens");
-                test1 = collision.gameObject;
+                openedDoor = collision.gameObject;
                 animDoor = collision.gameObject.GetComponentInChildren<Animator>(); 
                 animDoor.SetInteger("DoorCheakAnim", 1);
-                test1.transform.parent.transform.Find("LightGreen").gameObject.SetActive(false);
-                test1.transform.parent.transform.Find("LightRed").gameObject.SetActive(false);
+                openedDoor.transform.parent.transform.Find("LightGreen").gameObject.SetActive(false);
+                openedDoor.transform.parent.transform.Find("LightRed").gameObject.SetActive(false);
                 StartCoroutine(OpensBoxColDoor());
                 CheckTrigersSongs = true;
                 doors = GameObject.FindGameObjectsWithTag("Door");
                 for (int i = 0; i < doors.Length; i++)
                 {
-                    if (doors[i] != test1)
+                    if (doors[i] != openedDoor)
                     {
                         doors[i].GetComponent<BoxCollider2D>().enabled = true;
                     }
@@ -279,7 +279,7 @@ public class PlayerController : MonoBehaviour
     IEnumerator OpensBoxColDoor()
     {
         yield return new WaitForSeconds(0.6f);
-        test1.GetComponent<BoxCollider2D>().enabled = false;
+        openedDoor.GetComponent<BoxCollider2D>().enabled = false;
         CheckTeleportDors = true;
     }
     public void Walking()
@@ -304,14 +304,14 @@ public class PlayerController : MonoBehaviour
         else
         {
             checkstandingbool = false;
-            if (TimeCheck <= 0)
+            if (TimeWalkSound <= 0)
             {
                 _source.PlayOneShot("walk");
-                TimeCheck = StartTimeCheck;
+                TimeWalkSound = StartTimeWalkSound;
             }
             else
             {
-                TimeCheck -= Time.deltaTime;
+                TimeWalkSound -= Time.deltaTime;
             }
         }
         if (cheakDialog == true)
@@ -320,7 +320,7 @@ public class PlayerController : MonoBehaviour
             anim.SetFloat("Verctical", direction.y);
             anim.SetFloat("Speed", direction.sqrMagnitude);
 
-            if (timePortal <= 0)
+            if (timeDesh <= 0)
             {
                 if (Input.GetKeyDown(KeyCode.LeftShift) || ((Input.GetMouseButtonDown(1) && MobileMenu.activeSelf == false)) || Check_DescMobile == true)
                 {
@@ -331,7 +331,7 @@ public class PlayerController : MonoBehaviour
                     Check_DescMobile = false;
                     rb.velocity = new Vector2(0f, 0f);
                     rb.AddForce(direction * Desh);
-                    timePortal = startTimePortal;
+                    timeDesh = startTimePortal;
                 }
                 else
                 {
@@ -340,7 +340,7 @@ public class PlayerController : MonoBehaviour
             }
             else
             {
-                timePortal -= Time.deltaTime;
+                timeDesh -= Time.deltaTime;
             }
         }
         
@@ -391,10 +391,10 @@ public class PlayerController : MonoBehaviour
         {
             animDoor.SetInteger("DoorCheakAnim", 3);
             checkFight = false;
-            if (test1.GetComponent<BoxCollider2D>().enabled == true)
+            if (openedDoor.GetComponent<BoxCollider2D>().enabled == true)
             {
-                test1.transform.parent.transform.Find("LightGreen").gameObject.SetActive(true);
-                test1.transform.parent.transform.Find("LightRed").gameObject.SetActive(false);
+                openedDoor.transform.parent.transform.Find("LightGreen").gameObject.SetActive(true);
+                openedDoor.transform.parent.transform.Find("LightRed").gameObject.SetActive(false);
             }
         }
         if (ClassTriger2.CheckEnemy == 0 && checkFight != true)
@@ -402,7 +402,7 @@ public class PlayerController : MonoBehaviour
             doors = GameObject.FindGameObjectsWithTag("Door");
             for (int i = 0; i < doors.Length; i++)
             {
-                if (doors[i] != test1)
+                if (doors[i] != openedDoor)
                 {
                     doors[i].GetComponentInChildren<Animator>().SetInteger("DoorCheakAnim", 3);
                     if (doors[i].GetComponent<BoxCollider2D>().enabled == true)
