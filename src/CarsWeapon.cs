@@ -67,12 +67,12 @@ public class CarsWeapon : MonoBehaviour
         // Shots are ignored unless timeScale is exactly 1, and Ammo only drops when a bullet is
         // spawned.
         if(Time.timeScale == 1){
-            Vector3 a = transform.eulerAngles;
+            Vector3 angles = transform.eulerAngles;
             // Adds 80 to 99 degrees to the car's Z angle, since the int Range excludes 100; an
             // angle of 0 becomes 80 to 99.
-            a.z += UnityEngine.Random.Range(80, 100 );
+            angles.z += UnityEngine.Random.Range(80, 100 );
 
-            firePoint.rotation = Quaternion.Euler(a);
+            firePoint.rotation = Quaternion.Euler(angles);
 
             GameObject bullet = Instantiate(BulletPrefab, firePoint.position, firePoint.rotation);
             Rigidbody2D rb = bullet.GetComponent<Rigidbody2D>();

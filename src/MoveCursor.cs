@@ -52,11 +52,11 @@ public class MoveCursor : MonoBehaviour
                 if(MainEnemy == null){
                     MainEnemy = Enemys[i];
                 } else if (Enemys.Length != 0) {
-                    float a = Math.Abs(Enemys[i].transform.position.x - gameObject.transform.position.x);
-                    float a1 = Math.Abs(Enemys[i].transform.position.y - gameObject.transform.position.y);
-                    float d = Math.Abs(MainEnemy.transform.position.x - gameObject.transform.position.x);
-                    float d1 = Math.Abs(MainEnemy.transform.position.y - gameObject.transform.position.y);
-                    if (a + a1 < d + d1){
+                    float enemyDistanceX = Math.Abs(Enemys[i].transform.position.x - gameObject.transform.position.x);
+                    float enemyDistanceY = Math.Abs(Enemys[i].transform.position.y - gameObject.transform.position.y);
+                    float mainDistanceX = Math.Abs(MainEnemy.transform.position.x - gameObject.transform.position.x);
+                    float mainDistanceY = Math.Abs(MainEnemy.transform.position.y - gameObject.transform.position.y);
+                    if (enemyDistanceX + enemyDistanceY < mainDistanceX + mainDistanceY){
                         MainEnemy = Enemys[i];
                     }
                     mouseCursorPos = MainEnemy.transform.position;
