@@ -23,13 +23,13 @@ public class UpdateDialog : MonoBehaviour
 
     float timeCheak;
     float startTimeCheak = 0.5f;
-    bool Cheak1 = true;
-    bool Cheak2 = true;
-    bool Cheak3 = true;
-    bool Cheak4 = true;
-    bool Cheak5 = true;
-    bool Cheak6 = true;
-    bool Cheak7 = true;
+    bool ArmedAll = true;
+    bool ArmedPlayersEnemys = true;
+    bool ArmedPlayersPc = true;
+    bool ArmedEnemysPc = true;
+    bool ArmedPlayers = true;
+    bool ArmedEnemys = true;
+    bool ArmedPc = true;
 
     public GameObject PortalPoint;
 
@@ -52,71 +52,71 @@ public class UpdateDialog : MonoBehaviour
 
             if (Players == true && Enemys == true && Pc == true)
             {
-                if (Cheak1 == true && CheakPlayer == false && CheakEnemy == false && CheakPc == false)
+                if (ArmedAll == true && CheakPlayer == false && CheakEnemy == false && CheakPc == false)
                 {
                     Frends.cheakStartDialog = true;
                     Frends.ChangeIndex(StartIndex, EndIndex);
-                    Cheak1 = false;
+                    ArmedAll = false;
                     SpawnPortals();
                 }
             }
             else if (Players == true && Enemys == true)
             {
-                if (Cheak2 == true && CheakPlayer == false && CheakEnemy == false)
+                if (ArmedPlayersEnemys == true && CheakPlayer == false && CheakEnemy == false)
                 {
                     Frends.cheakStartDialog = true;
                     Frends.ChangeIndex(StartIndex, EndIndex);
-                    Cheak2 = false;
+                    ArmedPlayersEnemys = false;
                     SpawnPortals();
                 }
             }
             else if (Players == true && Pc == true)
             {
-                if (Cheak3 == true && CheakPlayer == false && CheakPc == false)
+                if (ArmedPlayersPc == true && CheakPlayer == false && CheakPc == false)
                 {
                     Frends.cheakStartDialog = true;
                     Frends.ChangeIndex(StartIndex, EndIndex);
-                    Cheak3 = false;
+                    ArmedPlayersPc = false;
                     SpawnPortals();
                 }
             }
             else if (Enemys == true && Pc == true)
             {
-                if (Cheak4 == true && CheakEnemy == false && CheakPc == false)
+                if (ArmedEnemysPc == true && CheakEnemy == false && CheakPc == false)
                 {
                     Frends.cheakStartDialog = true;
                     Frends.ChangeIndex(StartIndex, EndIndex);
-                    Cheak4 = false;
+                    ArmedEnemysPc = false;
                     SpawnPortals();
                 }
             }
             else if (Players == true)
             {
-                if (Cheak5 == true && CheakPlayer == false)
+                if (ArmedPlayers == true && CheakPlayer == false)
                 {
                     Frends.cheakStartDialog = true;
                     Frends.ChangeIndex(StartIndex, EndIndex);
-                    Cheak5 = false;
+                    ArmedPlayers = false;
                     SpawnPortals();
                 }
             }
             else if (Enemys == true)
             {
-                if (Cheak6 == true && CheakEnemy == false)
+                if (ArmedEnemys == true && CheakEnemy == false)
                 {
                     Frends.cheakStartDialog = true;
                     Frends.ChangeIndex(StartIndex, EndIndex);
-                    Cheak6 = false;
+                    ArmedEnemys = false;
                     SpawnPortals();
                 }
             }
             else if (Pc == true)
             {
-                if (Cheak7 == true && CheakPc == false)
+                if (ArmedPc == true && CheakPc == false)
                 {
                     Frends.cheakStartDialog = true;
                     Frends.ChangeIndex(StartIndex, EndIndex);
-                    Cheak7 = false;
+                    ArmedPc = false;
                     SpawnPortals();
                 }
             }
