@@ -5,7 +5,7 @@ public class WeaponController : MonoBehaviour
     public Camera cam;
     public float offset;
     public static bool OnAutoPricel = true;
-    private bool OnoRabotaet = true;
+    private bool CanAskReload = true;
     public Joystick joysticShoot;
     void Update()
     {
@@ -39,12 +39,12 @@ public class WeaponController : MonoBehaviour
                     OnAutoPricel = false;
                     if (Shooting.timeShoot <= 0)
                     {
-                        OnoRabotaet = true;
+                        CanAskReload = true;
                         Shooting.ShootMobileBool = true;
                     }
-                    else if(Shooting.timeShoot >= 0 && Shooting.Ammo <= 0 && Shooting.AllAmmo != 0 && OnoRabotaet == true)
+                    else if(Shooting.timeShoot >= 0 && Shooting.Ammo <= 0 && Shooting.AllAmmo != 0 && CanAskReload == true)
                     {
-                        OnoRabotaet = false;
+                        CanAskReload = false;
                         Shooting.ReloadMobileBool = true;
                     }
 
