@@ -130,7 +130,7 @@ public class Shooting : MonoBehaviour
                     ShootMobileBool = false;
                     _source.Play("reload");
                     anim.SetInteger("id", 3);
-                    text.text = "Перезарядка" + "";
+                    text.text = "Перезарядка";
                     Invoke("Reload", 1f);
                 }
                 if (Input.GetKeyDown(KeyCode.R) && timeShoot <= 0 && AllAmmo != 0 || ReloadMobileBool == true)
@@ -138,7 +138,7 @@ public class Shooting : MonoBehaviour
                     ReloadMobileBool = false;
                     _source.Play("reload");
                     anim.SetInteger("id", 3);
-                    text.text = "Перезарядка" + "";
+                    text.text = "Перезарядка";
                     Invoke("Reload", 1f);
                 }
             }
@@ -146,8 +146,8 @@ public class Shooting : MonoBehaviour
             if (Ammo == 0 && AllAmmo == 0)
             {
                 anim.SetInteger("id", 1);
-                text.text = "0" + "";
-                alltext.text = "0" + "";
+                text.text = "0";
+                alltext.text = "0";
             }
         }
     }
@@ -179,8 +179,8 @@ public class Shooting : MonoBehaviour
     {
         if (AllAmmo == 0)
         {
-            text.text = "" + "";
-            alltext.text = "0" + "";
+            text.text = "";
+            alltext.text = "0";
         }
         else
         {
