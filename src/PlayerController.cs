@@ -13,7 +13,7 @@ public class PlayerController : MonoBehaviour
     public GameObject VzaimodButton;
     public static GameObject Weapon;
     public static GameObject Katana;
-    bool Check_DescMobile;
+    bool Check_DeshMobile;
     bool CheckActivePressObjectsMobileBool;
     public LayerMask FrendsMask;
     public LayerMask PCMask;
@@ -322,13 +322,13 @@ public class PlayerController : MonoBehaviour
 
             if (timeDesh <= 0)
             {
-                if (Input.GetKeyDown(KeyCode.LeftShift) || ((Input.GetMouseButtonDown(1) && MobileMenu.activeSelf == false)) || Check_DescMobile == true)
+                if (Input.GetKeyDown(KeyCode.LeftShift) || ((Input.GetMouseButtonDown(1) && MobileMenu.activeSelf == false)) || Check_DeshMobile == true)
                 {
                     if (DeshDamageTrue == true)
                     {
                         Desh_attack = true;
                     }
-                    Check_DescMobile = false;
+                    Check_DeshMobile = false;
                     rb.velocity = new Vector2(0f, 0f);
                     rb.AddForce(direction * Desh);
                     timeDesh = startTimePortal;
@@ -348,7 +348,7 @@ public class PlayerController : MonoBehaviour
 
     public void DeshMobile()
     {
-        Check_DescMobile = true;
+        Check_DeshMobile = true;
     }
 
     public void CheckLives()
